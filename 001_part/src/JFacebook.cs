@@ -171,10 +171,9 @@ public class JFacebook : MonoBehaviour
 		if (result.Error == null)
 		{
 			IsUserInfoLoaded = true;
-			// Only the square image is requested, but the large one is read and converted. It may
-			// therefore be null or not loaded yet, and ConvertTextureToSprite reads its width.
+			// The square image is requested, then read and converted.
 			SPFacebook.Instance.userInfo.LoadProfileImage(FB_ProfileImageSize.square);
-			Texture2D testat = SPFacebook.Instance.userInfo.GetProfileImage(FB_ProfileImageSize.large);
+			Texture2D testat = SPFacebook.Instance.userInfo.GetProfileImage(FB_ProfileImageSize.square);
 			ConvertTextureToSprite (testat, out _UserProfileImage);
 
 		}

@@ -77,6 +77,8 @@ public class JFreeCredit : MonoBehaviour {
 					GameData.SetCoins(GameData.GetCoins()+1000);
 					if(Menu.instance){
 						Menu.instance.CallBackOnYouTubeSubscripe();
+					}else if(GameManager.instance){
+						GameManager.instance.CallBackOnYouTubeSubscripe();
 					}
 					freeCreditType = string.Empty;
 				}else {

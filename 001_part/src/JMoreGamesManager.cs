@@ -1,5 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
+using System.Collections;
+using System.Xml;
 
 
 public class JMoreGamesManager : MonoBehaviour
@@ -87,6 +89,67 @@ public class JMoreGamesManager : MonoBehaviour
     {
         // instance stays null until this object's Start has run.
         instance = this;
+        StartCoroutine(LoadHouseAds());
+    }
+
+    /// <summary>
+    /// Downloads the list at JAds.xmlUrl, where each game names its slot, its address and its icon
+    /// under JAds.imagePathUrl, and fills the slots with the icons as sprites.
+    /// </summary>
+    IEnumerator LoadHouseAds()
+    {
+        WWW list = new WWW(JAds.xmlUrl);
+        yield return list;
+        if (!string.IsNullOrEmpty(list.error))
+            yield break;
+
+        XmlDocument xml = new XmlDocument();
+        xml.LoadXml(list.text);
+        int exit2Sequence = 0;
+        foreach (XmlElement game in xml.GetElementsByTagName("game"))
+        {
+            WWW icon = new WWW(JAds.imagePathUrl + game.GetAttribute("icon"));
+            yield return icon;
+            Texture2D texture = icon.texture;
+            Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
+            string url = game.GetAttribute("url");
+            switch (game.GetAttribute("slot"))
+            {
+                case "moregames":
+                    SetMoreGameDetail(url, sprite);
+                    Wire(moreGamesIcon[moreGameSequence - 1]);
+                    break;
+                case "feature":
+                    SetFeatureGameDetail(url, sprite);
+                    Wire(featureGameIcon);
+                    break;
+                case "exit1":
+                    Fill(exit1GameIcon, url, sprite);
+                    break;
+                case "exit2":
+                    Fill(exit2GameIcon[exit2Sequence++], url, sprite);
+                    break;
+                case "bigad":
+                    Fill(bigAdIcon, url, sprite);
+                    break;
+                case "smallbanner":
+                    Fill(smallAdIcon, url, sprite);
+                    break;
+            }
+        }
+    }
+
+    void Fill(MoreGameIcon icon, string url, Sprite sprite)
+    {
+        icon.adImage.sprite = sprite;
+        icon.url = url;
+        Wire(icon);
+    }
+
+    // The icon's button opens its game's address.
+    void Wire(MoreGameIcon icon)
+    {
+        icon.adImage.GetComponent<Button>().onClick.AddListener(icon.OnClick);
     }
 
     void Update()

@@ -129,6 +129,7 @@ public class Menu : MonoBehaviour {
 	}
 	
 	void Start () {
+		SetInitValue ();
 		// When coming back from the game with "Com", the main menu is skipped and level selection
 		// opens. The top bar goes to the same position DeTweenMenu gives it.
 		if (GameData.ComeFrom() == "Com")
@@ -426,6 +427,9 @@ public class Menu : MonoBehaviour {
 		}
         strengthImg.fillAmount=strength[playerIndex];
         puchImg.fillAmount=puch[playerIndex];
+        kickImg.fillAmount=kick[playerIndex];
+        price_player.text=price[playerIndex]+string.Empty;
+        watchText_Player.text=GetWatchCountPlayer(playerIndex)+string.Empty;
 
 		if(currentPage=="Menu")
 		{
@@ -467,6 +471,7 @@ public class Menu : MonoBehaviour {
             return;
         }
 
+        GameData.SetCurrentPlayerNo (playerIndex);
         Invoke ("DeTweenPlayerSelection", .25f);
 
         iTween.MoveTo (topBar, iTween.Hash ("x", 0, "y", 500, "z", 0, "islocal", true, "time", .45f, "delay", 0, "easetype", iTween.EaseType.easeOutSine));

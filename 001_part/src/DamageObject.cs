@@ -1,0 +1,8 @@
+[System.Serializable]
+public class DamageObject {
+	public int damage;
+
+	public DamageObject (int damage) {
+		this.damage = damage;
+	}
+}

@@ -1,0 +1,3 @@
+public interface IDamagable<T> {
+	void Hit (T damageObject);
+}
