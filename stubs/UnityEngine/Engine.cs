@@ -23,6 +23,7 @@ namespace UnityEngine
         static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
         static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
         internal static int building, frame;
+        static double clock;
         internal static string pendingScene;
         public static readonly List<string> log = new List<string>();
 
@@ -64,14 +65,15 @@ namespace UnityEngine
 
         public static void Wait(float seconds)
         {
-            for (float t = 0; t < seconds - FrameTime / 2; t += FrameTime) Step();
+            for (int n = (int)Math.Round(seconds / FrameTime); n > 0; n--) Step();
         }
 
         public static void Step()
         {
             frame++;
             Time.deltaTime = FrameTime * Time.timeScale;
-            Time.time += Time.deltaTime;
+            clock += Time.deltaTime;
+            Time.time = (float)clock;
             Physics();
             var live = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<MonoBehaviour>()).Where(m => m.enabled).ToList();
             foreach (var m in live.Where(m => !m.started)) { m.started = true; m.Send("Start"); }
@@ -150,7 +152,7 @@ namespace UnityEngine
         {
             foreach (var g in objects.Where(g => g.transform.parent == null).ToList()) DestroyNow(g);
             invokes.Clear(); routines.Clear(); destroyQueue.Clear(); touching.Clear(); log.Clear(); Input.keys.Clear();
-            Time.time = 0; Time.timeScale = 1; frame = 0; pendingScene = null;
+            Time.time = 0; Time.timeScale = 1; clock = frame = 0; pendingScene = null;
             Application.quitRequested = false;
             AudioListener.volume = 1;
             PlayerPrefs.data = new Dictionary<string, object>();
