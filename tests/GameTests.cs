@@ -53,6 +53,8 @@ public class GameTests
         Assert.Null(player.GetCurrentWeapon());
         Assert.False(Active("Projectile(Clone)"));
         Assert.Equal(75, enemy.health);
+        Engine.LoadScene("Game");
+        Wait(0.1f);
         Assert.Equal(1, Count("Press Punch Button"));
     }
 

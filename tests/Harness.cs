@@ -5,17 +5,18 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Starts the game as host/ does, after setting the saved progress, and plays a person's taps.
+// Starts the game as host/ does, after setting the saved progress (or the settings), and plays a
+// person's taps.
 static class Play
 {
     public static void Start(string scene = "Menu", Action saved = null)
     {
-        Engine.Reset();
-        saved?.Invoke();
-        SceneLayouts.Register();
         string ads = new Uri(Path.Combine(AppContext.BaseDirectory, "moregames") + "/").AbsoluteUri;
         JAds.xmlUrl = ads + "games.xml";
         JAds.imagePathUrl = ads;
+        Engine.Reset();
+        saved?.Invoke();
+        SceneLayouts.Register();
         Menu.adsCount = 0;
         Menu.doubleCoins = 0;
         Engine.Build(SceneLayouts.Services);
