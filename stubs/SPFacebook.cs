@@ -23,7 +23,6 @@ public class FB_AppRequestResult : FB_Result
 
 public class FB_UserInfo
 {
-    public string Id, Name;
     readonly Dictionary<FB_ProfileImageSize, Texture2D> images = new Dictionary<FB_ProfileImageSize, Texture2D>();
 
     public void LoadProfileImage(FB_ProfileImageSize size)
@@ -79,14 +78,14 @@ public class SPFacebook : MonoBehaviour
 
     public void LoadUserData()
     {
-        userInfo = new FB_UserInfo { Id = "100", Name = "Stand-in Player" };
+        userInfo = new FB_UserInfo();
         OnUserDataRequestCompleteAction?.Invoke(new FB_Result());
     }
 
     public void LoadFrientdsInfo(int limit)
     {
         friendsList.Clear();
-        for (int i = 0; i < Math.Min(limit, friends.Length); i++) friendsList.Add(new FB_UserInfo { Id = friends[i], Name = "Friend " + (i + 1) });
+        for (int i = 0; i < Math.Min(limit, friends.Length); i++) friendsList.Add(new FB_UserInfo());
         OnFriendsDataRequestCompleteAction?.Invoke(new FB_Result());
     }
 

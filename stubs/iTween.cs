@@ -8,7 +8,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-    public enum EaseType { linear, easeOutSine }
+    public enum EaseType { easeOutSine }
 
     bool scale, local;
     Hashtable args;

@@ -210,7 +210,7 @@ namespace UnityEngine
         public static float time, deltaTime, timeScale = 1;
     }
 
-    public enum KeyCode { None, D, Escape }
+    public enum KeyCode { D, Escape }
 
     public static class Input
     {

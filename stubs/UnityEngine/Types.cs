@@ -30,7 +30,6 @@ namespace UnityEngine
             Vector3 d = a - b;
             return (float)Math.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
         }
-        public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
     }
 
     public struct Rect
@@ -45,7 +44,7 @@ namespace UnityEngine
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
 
         // Reads the size from a PNG's header.
-        public bool LoadImage(byte[] data)
+        internal bool LoadImage(byte[] data)
         {
             if (data == null || data.Length < 24) return false;
             width = data[16] << 24 | data[17] << 16 | data[18] << 8 | data[19];
@@ -74,7 +73,6 @@ namespace UnityEngine
             catch (Exception e) { error = e.Message; }
         }
 
-        public bool isDone { get { return true; } }
         public string text { get { return bytes == null ? "" : Encoding.UTF8.GetString(bytes); } }
         public Texture2D texture
         {
@@ -126,10 +124,10 @@ namespace UnityEngine
         public static float volume = 1;
     }
 
+    // Nothing is drawn here, so a trigger changes nothing.
     public class Animator : Behaviour
     {
-        public string lastTrigger;
-        public void SetTrigger(string name) { lastTrigger = name; }
+        public void SetTrigger(string name) { }
     }
 
     public class LocalUser
