@@ -13,7 +13,7 @@ public class SceneLayouts {
 		Engine.RegisterScene ("Menu", BuildMenu);
 		Engine.RegisterScene ("Game", BuildGame);
 		GameObject click = new GameObject ("ButtonClick");
-		click.AddComponent<AudioSource> ().enabled = false;
+		click.AddComponent<AudioSource> ();
 		Engine.Asset (click, "ButtonClick");
 	}
 
