@@ -11,13 +11,14 @@ public class Enemy : MonoBehaviour, IDamagable<DamageObject> {
 	public float hitInterval = 1;
 	public DamageObject hitDamage = new DamageObject (10);
 	float lastHitTime;
+	PlayerCombat player;
 
 	void Start () {
 		lastHitTime = Time.time;
+		player = FindObjectOfType<PlayerCombat> ();
 	}
 
 	void Update () {
-		PlayerCombat player = FindObjectOfType<PlayerCombat> ();
 		if (player && Time.time >= lastHitTime + hitInterval && Vector3.Distance (player.transform.position, transform.position) <= reach) {
 			lastHitTime = Time.time;
 			player.Hit (hitDamage);
