@@ -1,7 +1,8 @@
 // Stand-in for the Facebook SDK wrapper (SPFacebook and its FB_* types): no network. Sign-in
 // succeeds with a plain stand-in account that has three friends; a profile picture is a blank
 // texture of the size asked; an invite with no recipients goes to the account's friends and its
-// result arrives in a later frame, as from a dialog; a feed post is logged.
+// result arrives in a later frame, as from a dialog; a feed post is logged. Each dialog (sign-in,
+// invite, feed post) takes the focus from the game while it is open, and gives it back on closing.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -63,8 +64,10 @@ public class SPFacebook : MonoBehaviour
 
     public void Login()
     {
+        OnFocusChangedAction?.Invoke(false);
         IsLoggedIn = true;
         Debug.Log("Facebook: signed in");
+        OnFocusChangedAction?.Invoke(true);
         OnAuthCompleteAction?.Invoke(new FB_Result());
     }
 
@@ -91,6 +94,7 @@ public class SPFacebook : MonoBehaviour
 
     public void SendInvite(string title, string message, string recipients)
     {
+        OnFocusChangedAction?.Invoke(false);
         StartCoroutine(InviteDialog(recipients));
     }
 
@@ -99,12 +103,15 @@ public class SPFacebook : MonoBehaviour
         yield return null;
         var result = new FB_AppRequestResult { IsSucceeded = true, ReuqestId = "request" + ++requests };
         result.Recipients.AddRange(recipients != "" ? recipients.Split(',') : friends);
+        OnFocusChangedAction?.Invoke(true);
         OnAppRequestCompleteAction?.Invoke(result);
     }
 
     public void FeedShare(string toId, string link, string linkName, string linkCaption, string linkDescription, string picture, string actionName, string actionLink, string reference)
     {
+        OnFocusChangedAction?.Invoke(false);
         Debug.Log("Facebook: feed post " + linkName + " " + link + " \"" + linkCaption + "\"");
+        OnFocusChangedAction?.Invoke(true);
     }
 
     internal static void Reset()

@@ -38,8 +38,10 @@ public class ServiceTests
         Assert.All(SPFacebook.Instance.friendsList, f => Assert.NotNull(f.GetProfileImage(FB_ProfileImageSize.square)));
         facebook.InviteToPlayTheGame();
         Assert.False(Logged("App request succeeded"));
+        Assert.Equal(0, Time.timeScale);
         Engine.Step();
         Assert.True(Logged("App request succeeded"));
+        Assert.Equal(1, Time.timeScale);
         facebook.PostMsg();
         Assert.True(Logged("feed post " + Application.productName + " https://play.google.com/store/apps/details?id=" + Application.identifier));
         facebook.SignOut();
@@ -84,8 +86,10 @@ public class ServiceTests
         Assert.False(Active("PopUp"));
         JNotification.instance.ToastMessage("Hello");
         Assert.True(Shown("ToastText: Hello"));
+        Wait(1.5f);
+        JNotification.instance.ToastMessage("Again");
         Wait(1.9f);
-        Assert.True(Active("Toast"));
+        Assert.True(Shown("ToastText: Again"));
         Wait(0.2f);
         Assert.False(Active("Toast"));
     }

@@ -19,6 +19,7 @@ public class JNotification : MonoBehaviour {
 		Debug.Log ("Toast: " + message);
 		toastText.text = message;
 		toast.SetActive (true);
+		CancelInvoke ("HideToast");
 		Invoke ("HideToast", 2);
 	}
 
