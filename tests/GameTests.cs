@@ -61,15 +61,24 @@ public class GameTests
     [Fact]
     public void PauseStopsTheGameAndResumeRetryAndHomeLeaveIt()
     {
-        Level(1);
+        Level(1, 5);
+        Enemy enemy = Object.FindObjectOfType<Enemy>();
+        enemy.health = 1000;
+        Click("FireButton");
         Click("Pause");
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(0, AudioListener.volume);
         Assert.True(Active("PausePage"));
-        Assert.False(Active("FireButton"));
+        Assert.False(Shown("FireButton"));
+        float fill = Get<Image>("FireButton").fillAmount;
+        Wait(1);
+        Assert.Equal(fill, Get<Image>("FireButton").fillAmount);
         Click("Resume");
         Assert.Equal(1, Time.timeScale);
-        Assert.True(Active("FireButton"));
+        Assert.True(Shown("FireButton"));
+        Wait(3.1f);
+        Click("FireButton");
+        Assert.Equal(875, enemy.health);
         GameManager first = GameManager.instance;
         Click("Pause");
         Click("PauseRetry");
@@ -115,17 +124,23 @@ public class GameTests
     {
         Level(1);
         PlayerCombat player = Object.FindObjectOfType<PlayerCombat>();
+        Enemy enemy = Object.FindObjectOfType<Enemy>();
+        enemy.health = 1000;
         Wait(9.5f);
+        Click("FireButton");
         Assert.Equal(0, Scale("SaveMePage"));
         Wait(1.1f);
         Assert.Equal(1, Scale("SaveMePage"));
-        Assert.False(Active("FireButton"));
+        Assert.False(Shown("FireButton"));
         Click("ContinueByVideo");
         Assert.Equal(100, player.health);
         Wait(0.6f);
         Assert.Equal(0, Scale("SaveMePage"));
-        Assert.True(Active("FireButton"));
-        Wait(10);
+        Assert.True(Shown("FireButton"));
+        Wait(8.5f);
+        Click("FireButton");
+        Assert.Equal(875, enemy.health);
+        Wait(1.5f);
         Click("NoSaveMe");
         Wait(0.6f);
         Assert.Equal(0, Scale("SaveMePage"));

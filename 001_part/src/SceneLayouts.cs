@@ -252,16 +252,18 @@ public class SceneLayouts {
 		fireButton.fillBase = true;
 		fireButton.buttonName = "Fire";
 		fire.AddComponent<Button> ().onClick.AddListener (fireButton.OnClick);
-		hud.AddComponent<UIManager> ().content = new GameObject[] { fire };
+		// The Fire button is hidden by its image only, so that its refill goes on.
+		gm.inGameContentImage = new Image[] { fireButton.imageToFill };
 		gm.inGameContentObj = new GameObject[] {
 			Btn ("Pause", hud, gm.ShowPausePage),
-			Btn ("GameFreeCoins", hud, gm.OnFreeCoins),
+			Btn ("GameFreeCoins", hud, gm.OnFreeCoins)
+		};
+		hud.AddComponent<UIManager> ().content = new GameObject[] {
 			Btn ("Leaderboard", hud, gm.OnLead),
 			Btn ("Achievements", hud, gm.OnAch),
 			Btn ("GameRate", hud, gm.OnRate),
 			Btn ("GameMoreGames", hud, gm.OnMoreGames)
 		};
-		gm.inGameContentImage = new Image[0];
 		gm.youtubeSubs_LS = Btn ("GameSubscribe", hud, gm.OnYouTubeSubscribe);
 		gm.freecredit_LS = Btn ("GameFreeCredit", hud, gm.OnFreeCredit);
 

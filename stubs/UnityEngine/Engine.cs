@@ -121,15 +121,17 @@ namespace UnityEngine
                 m.Send("OnApplicationFocus", focus);
         }
 
-        // Presses the Button on the named active object.
+        // Presses the Button on the named active object, unless its own Image is disabled (not drawn).
         public static void Click(string name)
         {
             var b = GameObject.Find(name)?.GetComponent<UI.Button>();
-            if (b && b.interactable) b.onClick.Invoke();
+            var image = b ? b.GetComponent<UI.Image>() : null;
+            if (b && b.interactable && (!image || image.enabled)) b.onClick.Invoke();
         }
 
         // Each active object on screen, with its text: an object off screen (beyond 1000 across or
-        // 500 up or down from the middle), scaled to 0 or under a disabled canvas hides its children.
+        // 500 up or down from the middle), scaled to 0, with a disabled Image or under a disabled
+        // canvas hides its children.
         public static string Show()
         {
             var s = new StringBuilder();
@@ -141,7 +143,8 @@ namespace UnityEngine
         {
             var p = g.transform.position;
             var canvas = g.GetComponent<Canvas>();
-            if (!g.activeSelf || g.transform.localScale.x == 0 || (canvas && !canvas.enabled) || Math.Abs(p.x) >= 1000 || Math.Abs(p.y) >= 500) return;
+            var image = g.GetComponent<UI.Image>();
+            if (!g.activeSelf || g.transform.localScale.x == 0 || (canvas && !canvas.enabled) || (image && !image.enabled) || Math.Abs(p.x) >= 1000 || Math.Abs(p.y) >= 500) return;
             var text = g.GetComponent<UI.Text>();
             s.Append(' ', depth * 2).Append(g.name).AppendLine(text ? ": " + text.text : "");
             foreach (var c in g.transform.children) Show(c.gameObject, depth + 1, s);
