@@ -149,7 +149,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void SigningInWithGoogleAndFacebookGives250CoinsOnceEach()
+    public void SigningInWithGoogleAndFacebookGives250CoinsOnceEachAndPressingAgainSignsOut()
     {
         Start();
         Click("Settings");
@@ -157,12 +157,17 @@ public class MenuTests
         Assert.Equal(0, At("SettingsPage").x);
         Click("GoogleSignIn");
         Assert.True(Shown("GoogleText: SIGN OUT"));
-        Assert.Equal(250, GameData.GetCoins());
+        Assert.True(Shown("Coins: 250"));
         Click("FacebookSignIn");
         Assert.True(Shown("FacebookText: SIGN OUT"));
-        Assert.Equal(500, GameData.GetCoins());
+        Assert.True(Shown("Coins: 500"));
         Click("GoogleSignIn");
         Click("FacebookSignIn");
+        Assert.True(Shown("GoogleText: SIGN IN") && Shown("FacebookText: SIGN IN"));
+        Assert.False(JAllCalls.instance.IsConnectedWithGoogle() || JAllCalls.instance.IsConnectedWithFacebook());
+        Click("GoogleSignIn");
+        Click("FacebookSignIn");
+        Assert.True(Shown("GoogleText: SIGN OUT") && Shown("FacebookText: SIGN OUT"));
         Assert.Equal(500, GameData.GetCoins());
         Assert.Equal(2, Count("Toast: Successfully Rewarded 250 Coins"));
     }
@@ -245,9 +250,11 @@ public class MenuTests
         Assert.Equal(0, GameData.GetCoins());
         Click("FreeCoins");
         Assert.Equal(500, GameData.GetCoins());
+        Assert.True(Shown("Coins: 500"));
         Click("WatchForCoins");
         Click("WatchForCoins");
         Assert.Equal(3500, GameData.GetCoins());
+        Assert.True(Shown("Coins: 3500"));
         Assert.True(Shown("PopUpMessage: You got coins!"));
     }
 
@@ -284,6 +291,12 @@ public class MenuTests
         Assert.True(JAllCalls.IsSubscribeChannel());
         Assert.False(Get<Button>("SubscribeChannel").interactable);
         Assert.True(Shown("PopUpMessage: Thanks for subscribing to our channel!"));
+        Engine.LoadScene("Menu");
+        Wait(0.5f);
+        Click("Play");
+        Wait(1);
+        Assert.True(Shown("LevelSelectionFreeCredit") && !Shown("LevelSelectionSubscribe"));
+        Click("LevelSelectionFreeCredit");
         Click("WatchVideo");
         Wait(19);
         Engine.Focus(true);

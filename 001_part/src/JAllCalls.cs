@@ -136,6 +136,13 @@ public class JAllCalls : MonoBehaviour {
 
 	//Google
 	public void SignInGoogle () {
+		if (IsConnectedWithGoogle ()) {
+			Social.localUser.SignOut ();
+			if (Menu.instance) {
+				Menu.instance.OnCallBackSignWithGoogle ();
+			}
+			return;
+		}
 		Social.localUser.Authenticate ((bool success) => {
 			if (Menu.instance) {
 				Menu.instance.OnCallBackSignWithGoogle ();
@@ -161,7 +168,12 @@ public class JAllCalls : MonoBehaviour {
 
 	//Facebook
 	public void SignInFacebook () {
-		if (JFacebook.instance) {
+		if (IsConnectedWithFacebook ()) {
+			JFacebook.instance.SignOut ();
+			if (Menu.instance) {
+				Menu.instance.CheckSettingStuff ();
+			}
+		} else if (JFacebook.instance) {
 			JFacebook.instance.SignIn ();
 		}
 	}

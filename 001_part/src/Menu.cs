@@ -130,6 +130,7 @@ public class Menu : MonoBehaviour {
 	
 	void Start () {
 		SetInitValue ();
+		SetAvailablityList ();
 		// When coming back from the game with "Com", the main menu is skipped and level selection
 		// opens. The top bar goes to the same position DeTweenMenu gives it.
 		if (GameData.ComeFrom() == "Com")
@@ -641,6 +642,7 @@ public class Menu : MonoBehaviour {
 					JAllCalls.SetIsSignInGoogleCreditGet ("true");
 					PopUpManager.instance.SetMessage (PopUpManager.TypeOfButton.ok, PopUpManager.TypeOfMessage.googleloginsucc);
                     GameData.SetCoins(GameData.GetCoins()+250);
+                    UpdateCurrency();
                     JNotification.instance.ToastMessage("Successfully Rewarded 250 Coins");
 
 				}
@@ -679,6 +681,7 @@ public class Menu : MonoBehaviour {
 				JAllCalls.SetIsSignInFacebookCreditGet ("true");
 				PopUpManager.instance.SetMessage (PopUpManager.TypeOfButton.ok, PopUpManager.TypeOfMessage.unlockAllPlayerPurchased);
 				GameData.SetCoins (GameData.GetCoins () + 250);
+				UpdateCurrency ();
 
 				if (JNotification.instance) {
 					JNotification.instance.ToastMessage ("Successfully Rewarded 250 Coins");
@@ -944,6 +947,7 @@ public class Menu : MonoBehaviour {
 		PopUpManager.instance.SetMessage(PopUpManager.TypeOfButton.yesNo,PopUpManager.TypeOfMessage.GetCoins_Succ);
 			GameData.SetCoins (GameData.GetCoins () + 500);
 			doubleCoins = 1000;
+			UpdateCurrency ();
 			if (JAllCalls.instance) {
 				JAllCalls.instance.ToastMessage ("Successfully Get Coins");
 			}
@@ -952,6 +956,7 @@ public class Menu : MonoBehaviour {
 			PopUpManager.instance.SetMessage(PopUpManager.TypeOfButton.yesNo,PopUpManager.TypeOfMessage.GetCoins_Succ);
 			GameData.SetCoins (GameData.GetCoins () + doubleCoins);
 			doubleCoins+=doubleCoins;
+			UpdateCurrency ();
 			if (JAllCalls.instance) {
 				JAllCalls.instance.ToastMessage ("Successfully Get Coins");
 			}

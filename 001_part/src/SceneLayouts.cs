@@ -138,7 +138,6 @@ public class SceneLayouts {
 		Btn ("WhatsApp", b, menu.OnWhatsAppShare);
 		Btn ("WhatsAppGroup", b, menu.OnWhatsAppGroupShare);
 		Btn ("FreeCredit", b, menu.OnFreeCredit);
-		Btn ("Subscribe", b, menu.OnYoutubeSubscribe);
 		Btn ("Rate", b, menu.OnRate);
 		Btn ("MoreGames", b, menu.OnMoreGames);
 

@@ -140,6 +140,12 @@ namespace UnityEngine
             Debug.Log("Social: signed in");
             callback(true);
         }
+
+        public void SignOut()
+        {
+            authenticated = false;
+            Debug.Log("Social: signed out");
+        }
     }
 
     public static class Social
