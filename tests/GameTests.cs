@@ -162,6 +162,7 @@ public class GameTests
         Click("Achievements");
         Click("GameRate");
         Assert.True(Logged("leaderboard shown") && Logged("achievements shown") && Logged("OpenURL https://play.google.com/store/apps/details?id="));
+        Click("Pause");
         Click("GameSubscribe");
         Engine.Focus(false);
         Wait(3);
@@ -172,6 +173,7 @@ public class GameTests
         Assert.True(Shown("PopUpMessage: Thanks for subscribing to our channel!"));
         Click("GameFreeCredit");
         Assert.True(Shown("FreeCreditPage"));
+        Click("Resume");
         Click("GameMoreGames");
         Assert.True(Shown("MoreGamesPage"));
     }

@@ -67,17 +67,21 @@ public class MenuTests
     {
         Start("Menu", () => GameData.SetAlreadyWatchCountOf("Level3", 1));
         Wait(1.1f);
+        Call("Menu", "OnLevelClick", 4);
+        Call("Menu", "OnFreeCoins");
+        Wait(1.5f);
+        Assert.Equal(3, Count("rewarded video shown"));
         Call("Menu", "OnLevelClick", 3);
         Wait(1);
         Assert.False(GameData.IsLevelUnlock(3));
         Wait(2);
-        Assert.Equal(2, Count("rewarded video shown"));
+        Assert.Equal(5, Count("rewarded video shown"));
         Assert.True(GameData.IsLevelUnlock(3));
         Assert.True(Shown("PopUpMessage: Level unlocked!"));
         Assert.True(Logged("Toast: Successfully Unlock Level"));
         Assert.Equal(3, GameData.GetAlreadyWatchCountOf("Level3"));
         Wait(3);
-        Assert.Equal(2, Count("rewarded video shown"));
+        Assert.Equal(5, Count("rewarded video shown"));
     }
 
     [Fact]

@@ -61,8 +61,9 @@ public class JFacebook : MonoBehaviour
 	{
 		if (SPFacebook.Instance.IsInited)
 		{
-			// This handler is added on every SignIn call and never removed, so repeated sign-ins
-			// make one auth result run OnAuth several times.
+			// Removed before it is added, so repeated sign-ins keep one handler and one auth result
+			// runs OnAuth once.
+			SPFacebook.OnAuthCompleteAction -= this.OnAuth;
 			SPFacebook.OnAuthCompleteAction += this.OnAuth;
 			SPFacebook.Instance.Login();
 		}

@@ -48,11 +48,11 @@ public class JFreeCredit : MonoBehaviour {
 
 	public void OnYoutubeSubscribeBy(){
 		freeCreditType = "YouTube";
-		nativeOutTime = Time.time;
+		nativeOutTime = Time.realtimeSinceStartup;
 		Application.OpenURL (JAds.youTubeSubUrl);
 	}
 	public void WatchYouTubeVideo(){
-		nativeOutTime = Time.time;
+		nativeOutTime = Time.realtimeSinceStartup;
 		freeCreditType = "YouTubeVideo";
 		Application.OpenURL (youTubeVideoUrl[Random.Range(0, youTubeVideoUrl.Length)]);
 	}
@@ -68,8 +68,8 @@ public class JFreeCredit : MonoBehaviour {
 			if(freeCreditType == "YouTube"){
 				// A subscribe is accepted after at least 3 seconds away, or on any second return,
 				// because subscriptionCount is never reset.
-				if(Time.time >= nativeOutTime+3 || subscriptionCount >= 1 ){
-					nativeOutTime = Time.time;
+				if(Time.realtimeSinceStartup >= nativeOutTime+3 || subscriptionCount >= 1 ){
+					nativeOutTime = Time.realtimeSinceStartup;
 					JAllCalls.SetIsSubscribeChannelTo("true");
 					if(JNotification.instance){
 						JNotification.instance.ToastMessage("You just rewarded 1,000 coins for subscribing our channel");
@@ -91,8 +91,8 @@ public class JFreeCredit : MonoBehaviour {
 			{
 				// A video counts as watched only after 20 seconds away. For example, leaving at
 				// 100.0 and returning at 119.5 grants nothing.
-				if(Time.time >= nativeOutTime+20){
-					nativeOutTime = Time.time;
+				if(Time.realtimeSinceStartup >= nativeOutTime+20){
+					nativeOutTime = Time.realtimeSinceStartup;
 					if(JNotification.instance){
 						JNotification.instance.ToastMessage("You just rewarded 50 coins for subscribing our channel");
 					}

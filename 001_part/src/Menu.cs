@@ -51,7 +51,7 @@ public class Menu : MonoBehaviour {
 
 	/// <summary>
 	/// Videos still needed for the current unlock, captured when the unlock starts. watchCount
-	/// counts videos watched since then and goes back to 0 on unlock.
+	/// counts videos watched since then: it goes back to 0 when an unlock starts and on unlock.
 	/// </summary>
 	int actualWatchCount;
 
@@ -305,6 +305,7 @@ public class Menu : MonoBehaviour {
 
 		if (!GameData.IsLevelUnlock(levelNo)) {
 			actualWatchCount = GetWatchCountLevel (levelNo);
+			watchCount = 0;
 			rewardType = "Level";
 			ShowRewardVideo();
 		}
@@ -675,17 +676,17 @@ public class Menu : MonoBehaviour {
 			if (JAllCalls.instance.IsConnectedWithFacebook ()) {
 				signFImage.sprite = signOutFb;
 				fSettingTxt.text = "SIGN OUT";
-			}
 			// The same once-only flag pattern as Google, with its own flag.
 			if (!JAllCalls.IsSignInFacebookCreditGet()) {
 				JAllCalls.SetIsSignInFacebookCreditGet ("true");
-				PopUpManager.instance.SetMessage (PopUpManager.TypeOfButton.ok, PopUpManager.TypeOfMessage.unlockAllPlayerPurchased);
+				PopUpManager.instance.SetMessage (PopUpManager.TypeOfButton.ok, PopUpManager.TypeOfMessage.fbloginsucc);
 				GameData.SetCoins (GameData.GetCoins () + 250);
 				UpdateCurrency ();
 
 				if (JNotification.instance) {
 					JNotification.instance.ToastMessage ("Successfully Rewarded 250 Coins");
 				}
+			}
 			}
 		} else {
 			fSettingTxt.text = "SIGN IN";
@@ -1063,6 +1064,7 @@ public class Menu : MonoBehaviour {
             return;
             // The remaining count is captured now. The video starts 1.25 s later.
             actualWatchCount = GetWatchCountPlayer (playerIndex);
+            watchCount = 0;
 			rewardType = "Player";
             Invoke("ShowRewardVideo", 1.25f);
 	}
@@ -1070,6 +1072,7 @@ public class Menu : MonoBehaviour {
 	public void FreeUnlockMode()
 	{
 		actualWatchCount = GetWatchCountMode (0);
+		watchCount = 0;
 		rewardType = "Mode";
 		Invoke("ShowRewardVideo", 1.25f);
 	}

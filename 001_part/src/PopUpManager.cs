@@ -13,7 +13,7 @@ public class PopUpManager : MonoBehaviour {
 
 	public enum TypeOfMessage {
 		youtubsubsSucc, googleloginsucc, unlockAllPlayerPurchased, noAdsPurchased, unlockAllLevelPurchased, purchasedCoins,
-		sucModeisUnlock, unlockAllModesPurchased, GetCoins_Succ, playerIsUnlock_Succ, levelisUnlock_Succ, insufficentCoins
+		sucModeisUnlock, unlockAllModesPurchased, GetCoins_Succ, playerIsUnlock_Succ, levelisUnlock_Succ, insufficentCoins, fbloginsucc
 	}
 
 	/// <summary>
@@ -31,7 +31,8 @@ public class PopUpManager : MonoBehaviour {
 		"You got coins!",
 		"Player unlocked!",
 		"Level unlocked!",
-		"Insufficient coins!"
+		"Insufficient coins!",
+		"Signed in with Facebook!"
 	};
 
 	public GameObject popUp;

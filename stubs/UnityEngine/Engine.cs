@@ -211,6 +211,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float time, deltaTime, timeScale = 1;
+        public static float realtimeSinceStartup { get { return Engine.frame * Engine.FrameTime; } }
     }
 
     public enum KeyCode { D, Escape }
