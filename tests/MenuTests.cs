@@ -68,20 +68,23 @@ public class MenuTests
         Start("Menu", () => GameData.SetAlreadyWatchCountOf("Level3", 1));
         Wait(1.1f);
         Call("Menu", "OnLevelClick", 4);
+        Call("Menu", "OnLevelClick", 1);
+        Wait(1.3f);
+        Assert.Equal(2, GameData.GetAlreadyWatchCountOf("Level4"));
         Call("Menu", "OnFreeCoins");
         Wait(1.5f);
-        Assert.Equal(3, Count("rewarded video shown"));
+        Assert.Equal(4, Count("rewarded video shown"));
         Call("Menu", "OnLevelClick", 3);
         Wait(1);
         Assert.False(GameData.IsLevelUnlock(3));
         Wait(2);
-        Assert.Equal(5, Count("rewarded video shown"));
+        Assert.Equal(6, Count("rewarded video shown"));
         Assert.True(GameData.IsLevelUnlock(3));
         Assert.True(Shown("PopUpMessage: Level unlocked!"));
         Assert.True(Logged("Toast: Successfully Unlock Level"));
         Assert.Equal(3, GameData.GetAlreadyWatchCountOf("Level3"));
         Wait(3);
-        Assert.Equal(5, Count("rewarded video shown"));
+        Assert.Equal(6, Count("rewarded video shown"));
     }
 
     [Fact]
@@ -113,10 +116,13 @@ public class MenuTests
         Wait(1);
         Click("NextPlayer");
         Click("UnlockPlayerByVideo");
-        Wait(2);
+        Wait(0.3f);
+        Click("NextPlayer");
+        Wait(1.7f);
         Assert.False(GameData.IsPlayerUnlock(2));
         Wait(1.5f);
-        Assert.True(GameData.IsPlayerUnlock(2));
+        Assert.True(GameData.IsPlayerUnlock(2) && !GameData.IsPlayerUnlock(3));
+        Click("PreviousPlayer");
         Assert.Equal(2, Count("rewarded video shown"));
         Assert.True(Shown("VideosNeeded: 0"));
         Assert.True(Active("ModeLock0"));

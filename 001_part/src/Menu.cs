@@ -55,6 +55,11 @@ public class Menu : MonoBehaviour {
 	/// </summary>
 	int actualWatchCount;
 
+	/// <summary>
+	/// The player whose unlock by videos started last; the "Player" videos credit this one.
+	/// </summary>
+	int unlockPlayerIndex;
+
 	int watchCount;
 
 	public GameObject[] player;
@@ -297,13 +302,12 @@ public class Menu : MonoBehaviour {
 	{
 		OnClickSound ();
 
-		clickedLevel = levelNo;
-		
-		// The level is stored even when it is locked. clickedLevel tells the "Level" video
-		// callback which level to credit.
+		// The level is stored even when it is locked. clickedLevel, set for a locked level only,
+		// tells the "Level" video callback which level to credit.
 		GameData.SetLevel(levelNo);
 
 		if (!GameData.IsLevelUnlock(levelNo)) {
+			clickedLevel = levelNo;
 			actualWatchCount = GetWatchCountLevel (levelNo);
 			watchCount = 0;
 			rewardType = "Level";
@@ -965,11 +969,11 @@ public class Menu : MonoBehaviour {
 		case "Player":
 			watchCount++;
 		Debug.Log("SetAlreadyWatchCountOf");
-			// The stored count is keyed by the player selected when the video finishes, not when
-			// it started.
-			GameData.SetAlreadyWatchCountOf ("Player"+playerIndex, GameData.GetAlreadyWatchCountOf ("Player"+playerIndex)+1);
+			// The stored count is keyed by the player whose unlock started, even when another
+			// player is shown now.
+			GameData.SetAlreadyWatchCountOf ("Player"+unlockPlayerIndex, GameData.GetAlreadyWatchCountOf ("Player"+unlockPlayerIndex)+1);
 			if (watchCount >= actualWatchCount) {
-				GameData.SetPlayerUnlockTo ("true", playerIndex);
+				GameData.SetPlayerUnlockTo ("true", unlockPlayerIndex);
 				watchCount = 0;
 				PopUpManager.instance.SetMessage (PopUpManager.TypeOfButton.yesNo, PopUpManager.TypeOfMessage.playerIsUnlock_Succ);
 			} else {
@@ -1009,7 +1013,7 @@ public class Menu : MonoBehaviour {
 			break;
 		case "Level":
 			watchCount++;
-			// Uses the level from the last OnLevelClick.
+			// Uses the level from the last OnLevelClick on a locked level.
 			int currentNo = clickedLevel;
 			GameData.SetAlreadyWatchCountOf ("Level"+currentNo, GameData.GetAlreadyWatchCountOf ("Level"+currentNo)+1);
 			if (watchCount >= actualWatchCount) {
@@ -1065,6 +1069,7 @@ public class Menu : MonoBehaviour {
             // The remaining count is captured now. The video starts 1.25 s later.
             actualWatchCount = GetWatchCountPlayer (playerIndex);
             watchCount = 0;
+            unlockPlayerIndex = playerIndex;
 			rewardType = "Player";
             Invoke("ShowRewardVideo", 1.25f);
 	}
