@@ -99,10 +99,9 @@ public class GameManager : MonoBehaviour {
 	void Update () {
 		if (Input.GetKeyDown (KeyCode.D)) {
 			// The D key does the same weapon load and unload as OnFire.
-			Weapon w1 = weapon1;		
 			PlayerCombat combat = FindObjectOfType<PlayerCombat>();
 			if (combat.GetCurrentWeapon () == null) {			
-				combat.OnLoadWeapon (w1);		
+				combat.OnLoadWeapon (weapon1);		
 			} else {			
 				combat.OnDestroyWeapon ();					
 			}
@@ -111,10 +110,9 @@ public class GameManager : MonoBehaviour {
 
 	public void OnFire(){
 
-		Weapon w1 = weapon1;
 		PlayerCombat combat = FindObjectOfType<PlayerCombat>();
 		if (combat.GetCurrentWeapon () == null) {
-			combat.OnLoadWeapon (w1);
+			combat.OnLoadWeapon (weapon1);
 		}
 
 		else {
@@ -243,13 +241,13 @@ public class GameManager : MonoBehaviour {
 
 	void UnlockLevel(){
 
-		int x = GameData.GetLevel () + 1;
+		int nextLevel = GameData.GetLevel () + 1;
 
 		// canShowLevelBonus is set only the first time the next level gets unlocked. Replaying an
 		// already-cleared level leaves it unchanged.
-		if (!GameData.IsLevelUnlock(x)) {
+		if (!GameData.IsLevelUnlock(nextLevel)) {
 			canShowLevelBonus = true;
-			GameData.SetIsLevelUnlockTo ("true", x);
+			GameData.SetIsLevelUnlockTo ("true", nextLevel);
 		}
 		// Finishing any level from 5 upward unlocks mode 2.
 		if (GameData.GetLevel () >= 5) {
@@ -303,7 +301,7 @@ public class GameManager : MonoBehaviour {
 
 		levelCompletePage.GetComponent<RawImage> ().enabled = true;
 
-		iTween.MoveTo (levelCompletePage.gameObject, iTween.Hash
+		iTween.MoveTo (levelCompletePage, iTween.Hash
 			(
 				"x", 0,
 				"islocal", true,
@@ -313,7 +311,7 @@ public class GameManager : MonoBehaviour {
 
 			));
 
-		iTween.ScaleTo (gift_Com.gameObject, iTween.Hash
+		iTween.ScaleTo (gift_Com, iTween.Hash
 			(
 				"x", 1,
 				"y", 1,
@@ -325,7 +323,7 @@ public class GameManager : MonoBehaviour {
 
 			));
 
-		iTween.MoveTo (bottom_Com.gameObject, iTween.Hash
+		iTween.MoveTo (bottom_Com, iTween.Hash
 			(
 				"y", 0,
 				"islocal", true,
@@ -343,7 +341,7 @@ public class GameManager : MonoBehaviour {
 		levelCompletePage.GetComponent<RawImage> ().enabled = false;
 
 		// This sends the page back off screen, opposite the x of 0 used to show it.
-		iTween.MoveTo (levelCompletePage.gameObject, iTween.Hash
+		iTween.MoveTo (levelCompletePage, iTween.Hash
 			(
 				"x", -2058,
 				"islocal", true,
@@ -353,7 +351,7 @@ public class GameManager : MonoBehaviour {
 
 			));
 
-		iTween.ScaleTo (gift_Com.gameObject, iTween.Hash
+		iTween.ScaleTo (gift_Com, iTween.Hash
 			(
 				"x", 0,
 				"y", 0,
@@ -365,7 +363,7 @@ public class GameManager : MonoBehaviour {
 
 			));
 
-		iTween.MoveTo (bottom_Com.gameObject, iTween.Hash
+		iTween.MoveTo (bottom_Com, iTween.Hash
 			(
 				"y", -500,
 				"islocal", true,
@@ -390,7 +388,7 @@ public class GameManager : MonoBehaviour {
 		singleBonusTxt.text = levelCoins + string.Empty;
 		doubleBonusTxt.text = (levelCoins * 2) + string.Empty;
 
-		iTween.ScaleTo (levelBonus.gameObject, iTween.Hash
+		iTween.ScaleTo (levelBonus, iTween.Hash
 			(
 				"x", 1,
 				"y", 1,
@@ -407,7 +405,7 @@ public class GameManager : MonoBehaviour {
 	public void DeTweenLevelBonusPage(){
 
 
-		iTween.ScaleTo (levelBonus.gameObject, iTween.Hash
+		iTween.ScaleTo (levelBonus, iTween.Hash
 			(
 				"x", 0,
 				"y", 0,
@@ -519,7 +517,7 @@ public class GameManager : MonoBehaviour {
 
 		HideInGameContent();
 		isPageThere = true;
-		iTween.ScaleTo (saveMePage.gameObject, iTween.Hash
+		iTween.ScaleTo (saveMePage, iTween.Hash
 			(
 				"x", 1,
 				"y", 1,
@@ -534,7 +532,7 @@ public class GameManager : MonoBehaviour {
 
 	public void OnNoSaveMe(){
 		OnClickSound ();
-		iTween.ScaleTo (saveMePage.gameObject, iTween.Hash
+		iTween.ScaleTo (saveMePage, iTween.Hash
 			(
 				"x", 0,
 				"y", 0,
@@ -563,7 +561,7 @@ public class GameManager : MonoBehaviour {
 	}
 
 	public void OnSuccessfulCallSaveMe(){
-		iTween.ScaleTo (saveMePage.gameObject, iTween.Hash
+		iTween.ScaleTo (saveMePage, iTween.Hash
 			(
 				"x", 0,
 				"y", 0,
@@ -588,7 +586,7 @@ public class GameManager : MonoBehaviour {
 		ShowAdAt ("levelFail", 1.45f, 1.65f);
 		Invoke ("ShowCBanner", 1f);
 	
-		iTween.ScaleTo (levelFailedPage.gameObject, iTween.Hash
+		iTween.ScaleTo (levelFailedPage, iTween.Hash
 			(
 				"x", 1,
 				"y", 1,
@@ -602,7 +600,7 @@ public class GameManager : MonoBehaviour {
 	}
 
 	void DeTweenLevelFailed(){
-		iTween.ScaleTo (levelFailedPage.gameObject, iTween.Hash
+		iTween.ScaleTo (levelFailedPage, iTween.Hash
 			(
 				"x", 0,
 				"y", 0,
