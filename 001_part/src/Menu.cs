@@ -33,7 +33,7 @@ public class Menu : MonoBehaviour {
 	/// Stat fill amounts per player index, in the range 0 to 1. Index 0 is all zeros.
 	/// </summary>
 	float[] strength={0f,0.6f,0.7f,0.85f,0.8f,0.9f,0.8f,0.9f};
-	float[] puch={0f,0.5f,0.8f,0.9f,0.8f,0.9f,0.8f,0.9f};
+	float[] punch={0f,0.5f,0.8f,0.9f,0.8f,0.9f,0.8f,0.9f};
 	float[] kick={0f,0.65f,0.75f,0.8f,0.75f,0.8f,0.75f,0.8f};
 
 
@@ -432,7 +432,7 @@ public class Menu : MonoBehaviour {
 			player_PS[playerIndex].SetActive(true);
 		}
         strengthImg.fillAmount=strength[playerIndex];
-        puchImg.fillAmount=puch[playerIndex];
+        puchImg.fillAmount=punch[playerIndex];
         kickImg.fillAmount=kick[playerIndex];
         price_player.text=price[playerIndex]+string.Empty;
         watchText_Player.text=GetWatchCountPlayer(playerIndex)+string.Empty;
@@ -993,11 +993,11 @@ public class Menu : MonoBehaviour {
 		case "Mode":
 			watchCount++;
 			// Always credits and unlocks mode 0, matching FreeUnlockMode.
-			int currrentMode = 0;
-			GameData.SetAlreadyWatchCountOf ("Mode"+currrentMode, GameData.GetAlreadyWatchCountOf ("Mode"+currrentMode)+1);
+			int currentMode = 0;
+			GameData.SetAlreadyWatchCountOf ("Mode"+currentMode, GameData.GetAlreadyWatchCountOf ("Mode"+currentMode)+1);
 			if (watchCount >= actualWatchCount) {
 				PopUpManager.instance.SetMessage (PopUpManager.TypeOfButton.yesNo, PopUpManager.TypeOfMessage.sucModeisUnlock);
-				GameData.SetIsModeUnlockTo ("true", currrentMode);
+				GameData.SetIsModeUnlockTo ("true", currentMode);
 				watchCount = 0;
 				if (JAllCalls.instance) {
 					JAllCalls.instance.ToastMessage ("Successfully Unlock Mode");
@@ -1014,11 +1014,10 @@ public class Menu : MonoBehaviour {
 		case "Level":
 			watchCount++;
 			// Uses the level from the last OnLevelClick on a locked level.
-			int currentNo = clickedLevel;
-			GameData.SetAlreadyWatchCountOf ("Level"+currentNo, GameData.GetAlreadyWatchCountOf ("Level"+currentNo)+1);
+			GameData.SetAlreadyWatchCountOf ("Level"+clickedLevel, GameData.GetAlreadyWatchCountOf ("Level"+clickedLevel)+1);
 			if (watchCount >= actualWatchCount) {
 				PopUpManager.instance.SetMessage (PopUpManager.TypeOfButton.yesNo, PopUpManager.TypeOfMessage.levelisUnlock_Succ);
-				GameData.SetIsLevelUnlockTo ("true", currentNo);
+				GameData.SetIsLevelUnlockTo ("true", clickedLevel);
 				watchCount = 0;
 				if (JAllCalls.instance) {
 					JAllCalls.instance.ToastMessage ("Successfully Unlock Level");
