@@ -7,9 +7,6 @@ public class GameData : MonoBehaviour {
 	/// </summary>
 	public static int vipBonus = 1;
 
-	public GameData() {
-	}
-
 	public static int GetBestScore(int levelno) {
 		// The key joins the prefix and the number, e.g. level 3 gives "BestScoreOf3".
 		return PlayerPrefs.GetInt (string.Concat("BestScoreOf", levelno));

@@ -8,14 +8,14 @@ using UnityEngine.UI;
 public class JFacebook : MonoBehaviour
 {
 	public static JFacebook instance;
-	private bool IsAuntificated = false;
+	private bool IsAuthenticated = false;
 	private bool IsUserInfoLoaded = false;
 
 	[HideInInspector]
 	public Image fbUserImage;
 	[HideInInspector]
 	public Sprite _UserProfileImage;
-	private bool IsFrindsInfoLoaded = false;
+	private bool IsFriendsInfoLoaded = false;
 
 	private string title = "Hello";
 	private string message = "Play with me";
@@ -141,7 +141,7 @@ public class JFacebook : MonoBehaviour
 	{
 		if (SPFacebook.Instance.IsLoggedIn)
 		{
-			IsAuntificated = true;
+			IsAuthenticated = true;
 			if(JAllCalls.instance){
 				JAllCalls.instance.CallBackSignInFacebook();
 			}
@@ -174,8 +174,7 @@ public class JFacebook : MonoBehaviour
 			IsUserInfoLoaded = true;
 			// The square image is requested, then read and converted.
 			SPFacebook.Instance.userInfo.LoadProfileImage(FB_ProfileImageSize.square);
-			Texture2D testat = SPFacebook.Instance.userInfo.GetProfileImage(FB_ProfileImageSize.square);
-			ConvertTextureToSprite (testat, out _UserProfileImage);
+			ConvertTextureToSprite (SPFacebook.Instance.userInfo.GetProfileImage(FB_ProfileImageSize.square), out _UserProfileImage);
 
 		}
 		else
@@ -194,7 +193,7 @@ public class JFacebook : MonoBehaviour
 			{
 				info.LoadProfileImage(FB_ProfileImageSize.square);
 			}
-			IsFrindsInfoLoaded = true;
+			IsFriendsInfoLoaded = true;
 		}
 		else
 		{
